@@ -1,0 +1,96 @@
+using UnityEngine;
+
+public class PauseObjects : MonoBehaviour 
+{
+	private Vector2 velocity;
+	private Vector2 newPos;
+    private Rigidbody2D body;
+	private SpriteRenderer sRend;
+	private bool flag;
+	private float t;
+
+	void Start ()
+	{
+		body = GetComponent<Rigidbody2D>();
+		flag = false;
+		sRend = GetComponent<SpriteRenderer>();
+	}
+	public void DoPause()
+	{
+		// A repeated pause is ignored, so the saved velocity is never overwritten with zero.
+		if (flag)
+			return;
+		flag = true;
+		velocity = body.velocity;
+		body.velocity = Vector3.zero;
+		body.isKinematic = true;
+	}
+
+	public void DoContinue()
+	{
+		flag = false;
+		// Unity's null check is true for a destroyed object still listed in Pause.objects.
+		if (this == null)
+			return;
+		body.isKinematic = false;
+		body.velocity = velocity;
+	}
+	/// <summary>
+	/// When the flag is true, the move is delayed; otherwise the object jumps there at once and its
+	/// cover script is synced.
+	/// </summary>
+	public void ResetPos(Vector2 newPos, bool sPeremes4eniem)
+	{
+		this.newPos = newPos;
+		t = 0;
+		if (sPeremes4eniem)
+		{
+			Peremeschai();
+		}
+		else
+		{
+			if (this == null)
+				return;
+			transform.position = newPos;
+            rigidbody2D.velocity = Vector2.zero;
+			
+			CoverMouse c = GetComponent<CoverMouse>();
+			if (c)
+				c.SetPosition(newPos);
+			
+			CoverMouseBot c1 = GetComponent<CoverMouseBot>();
+			if (c1)
+				c1.SetPosition(newPos);
+		}
+	}
+	/// <summary>
+	/// This re-invokes itself every frame. It waits 0.5 s, then holds the object at newPos until 1
+	/// s, then syncs the cover scripts.
+	/// </summary>
+	private void Peremeschai()
+	{
+		t += Time.deltaTime;
+		if (t > .5f)
+		{
+			// Clearing the saved velocity makes a later DoContinue resume from rest.
+			velocity = Vector3.zero;
+			if (t < 1f)
+			{
+				transform.position = newPos;
+				Invoke("Peremeschai", Time.deltaTime);
+			}
+			else
+			{
+				CoverMouse c = GetComponent<CoverMouse>();
+				if (c)
+					c.SetPosition(newPos);
+				
+				CoverMouseBot c1 = GetComponent<CoverMouseBot>();
+				if (c1)
+					c1.SetPosition(newPos);
+			}
+		}
+		else
+			Invoke("Peremeschai", Time.deltaTime);
+	}
+}
