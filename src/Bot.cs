@@ -16,6 +16,19 @@ public class Bot : MonoBehaviour
 
     public bool left = true;
     public bool hit = true;
+    /// <summary>
+    /// The predicted hit on the bot's goal that Puck last found.
+    /// </summary>
+    [HideInInspector]
+    public RaycastHit2D point;
+
+    /// <summary>
+    /// Sets the target, as CoverMouse.SetPosition does; PauseObjects calls it on a reset.
+    /// </summary>
+    public void SetPosition(Vector2 vector)
+    {
+        position = vector;
+    }
 
 
     private void Start()

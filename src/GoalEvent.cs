@@ -20,7 +20,7 @@ public class GoalEvent : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coll)
     {
-        CoverMouseBot.CurrentState = CoverMouseBot.States.ReturnToIdle;
+        BotFSM.CurrentState = BotFSM.returnToIdleState;
         GameMusicManager.Instance.Play(GameMusicManager.ClipType.GoalSound);
         // One-by-one mode always plays to 7. The check is exact equality, so a score already past
         // the target would not end the match.

@@ -58,7 +58,7 @@ public class PauseObjects : MonoBehaviour
 			if (c)
 				c.SetPosition(newPos);
 			
-			CoverMouseBot c1 = GetComponent<CoverMouseBot>();
+			Bot c1 = GetComponent<Bot>();
 			if (c1)
 				c1.SetPosition(newPos);
 		}
@@ -85,7 +85,7 @@ public class PauseObjects : MonoBehaviour
 				if (c)
 					c.SetPosition(newPos);
 				
-				CoverMouseBot c1 = GetComponent<CoverMouseBot>();
+				Bot c1 = GetComponent<Bot>();
 				if (c1)
 					c1.SetPosition(newPos);
 			}

@@ -18,7 +18,7 @@ public class Puck : MonoBehaviour
     /// True while the puck is vertically inside the bot's area.
     /// </summary>
     public static bool hit = true;
-	public CoverMouseBot bot;
+	public Bot bot;
 
     /// <summary>
     /// At 100 or more collisions within one 0.5 s window, the puck counts as stuck and is reset.
@@ -35,10 +35,10 @@ public class Puck : MonoBehaviour
 
 	void Start () 
     {
+        circle = GetComponent<CircleCollider2D>();
         coroutine = LatencyRaycat(1f);
         StartCoroutine(coroutine);
         StartCoroutine(HitsPerTime(0.5f));
-        circle = GetComponent<CircleCollider2D>();
 	}
     void Awake()
     {

@@ -58,7 +58,7 @@ namespace Assets.Scripts
             videoBtn.interactable = true;
             // A failed load shows NoConnection when the device has no network and NoVideos
             // otherwise.
-            if (AdSDK.stateVideo == AdSDK.State.Failed)
+            if (AdSDK.stateVideo == AdSDK.State.LoadingFailed)
             {
                 Debug.Log("LoadingFailed" + AdSDK.stateVideo);
                 if (Application.internetReachability == NetworkReachability.NotReachable)

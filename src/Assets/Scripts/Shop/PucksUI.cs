@@ -1,3 +1,4 @@
+using Assets.Scripts.Popups;
 using Assets.Scripts.Shop.Pucks;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,7 +10,7 @@ namespace Assets.Scripts.Shop
     /// Builds one shop entry per puck in list order, using the bought or unbought prefab according
     /// to PuckStorage.
     /// </summary>
-    class PucksUI : MonoBehaviour
+    class PucksUI : Popup
     {
         public Text coinsText;
         PuckInfoList pucks;

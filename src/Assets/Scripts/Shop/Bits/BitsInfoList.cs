@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Assets.Scripts.Shop.Bits
+{
+    public class BitsInfoList
+    {
+        public List<BitsInfo> bitList;
+    }
+}

@@ -1,0 +1,19 @@
+// Part of the plain stand-in for the Unity game engine (not the engine): Time, advanced by
+// EngineHost.Frame.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        /// <summary>
+        /// Seconds since the start: the sum of the frames' steps.
+        /// </summary>
+        public static float time => (float)EngineHost.time;
+
+        public static float deltaTime => EngineHost.deltaTime;
+
+        /// <summary>
+        /// One physics step per frame, so the frame's step.
+        /// </summary>
+        public static float fixedDeltaTime => EngineHost.deltaTime;
+    }
+}
