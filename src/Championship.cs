@@ -357,6 +357,8 @@ public class Championship : MonoBehaviour
                     {
                         randomizeResults();
                         nextStage();
+                        currentState = States.LoseChampionship;
+                        return;
                     }
                     else
                     {
@@ -459,6 +461,7 @@ public class Championship : MonoBehaviour
             }
 
         }
+        saveCurrentSituation();
         currentStage = currentDifficult.getNextStage(currentStage);
         stages.Add(currentStage.ToString(), nextList);
         saveCurrentSituation();

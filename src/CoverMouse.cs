@@ -78,6 +78,7 @@ public class CoverMouse : MonoBehaviour
                     }
                     break;
 
+                case TouchPhase.Ended:
                 case TouchPhase.Canceled:
                     if (touch.fingerId == myTouch)
                     {

@@ -14,6 +14,16 @@ public class GoalkeeperState : BaseState
         speedMultiplier = startSpeedMultiplier;
     }
 
+    /// <summary>
+    /// Runs when the switch lands: the idle patrol has moved the target meanwhile, so it is set
+    /// again to the predicted point that Puck kept in the bot's point.
+    /// </summary>
+    public override void PrepareChangeState()
+    {
+        BotFSM.bot.position = BotFSM.bot.point.point;
+        base.PrepareChangeState();
+    }
+
     public override void UpdateState()
     {
         base.UpdateState();

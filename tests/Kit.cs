@@ -255,7 +255,7 @@ static class Kit
         {
             t.buttons = new Button[count];
             for (int i = 0; i < count; i++)
-                t.buttons[i] = Child<Button>(row);
+                t.buttons[i] = Child<Button>(row, b => b.gameObject.AddComponent<Image>());
         });
     }
 

@@ -75,6 +75,7 @@ namespace Assets.Scripts.Shop
 
             var prefab = InstantiatePrefab(puckInfo, boughtpuckprefab, index) as BoughtPuckVisualizer;
             prefab.SetGroup(_toggleGroup);
+            prefab.puckToggle.isOn = true;
         }
 
         public void OnBackBtnClick()
