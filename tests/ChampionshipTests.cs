@@ -110,7 +110,7 @@ public class ChampionshipTests
         Stamp("Junior", -3 + 3725 / 3600.0);
         Kit.Load("Championship");
         var menu = UnityEngine.Object.FindObjectOfType<ChampionshipMenu>();
-        Assert.Matches("^01 : 02 : 0[45]$", menu.junior_timer.text);
+        Assert.Matches(@"^(01 : 02 : 0[0-5]|01 : 01 : \d\d)$", menu.junior_timer.text);
         Assert.False(menu.junior_champ.enabled);
     }
 

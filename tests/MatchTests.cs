@@ -147,7 +147,9 @@ public class MatchTests
         Assert.Equal(0, Score.top);
         Assert.DoesNotContain(EngineHost.Log, l => l.Contains("interstitial shown"));
 
-        Kit.Opened<ResultPopup>().OnAgainBtnClick();
+        Kit.Opened<ResultPopup>().OnHomeBtnClick();
+        EngineHost.Frame();
+        Kit.Load("Game");
         EngineHost.RunFor(2.5f);
         for (int i = 0; i < 7; i++)
             Goal(Kit.topGoal);

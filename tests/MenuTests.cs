@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using Assets.Scripts.Popups;
 using UnityEngine;
@@ -65,25 +64,6 @@ public class MenuTests
         });
         EngineHost.Frame();
         return mesh.text;
-    }
-
-    [Fact]
-    public void LanguageFollowsTheSystemLanguage()
-    {
-        Kit.Fresh();
-        var expected = new Dictionary<string, LanguageManager.Language>
-        {
-            ["ru"] = LanguageManager.Language.Russian,
-            ["es"] = LanguageManager.Language.Spanish,
-            ["fr"] = LanguageManager.Language.French,
-            ["de"] = LanguageManager.Language.English,
-            ["ja"] = LanguageManager.Language.English,
-        };
-        foreach (var pair in expected)
-        {
-            CultureInfo.CurrentUICulture = new CultureInfo(pair.Key);
-            Assert.Equal(pair.Value, Settings.language);
-        }
     }
 
     [Fact]

@@ -32,7 +32,8 @@ public class ShopTests
     public void ShopBuysItemsThatShowInTheNextMatchAfterARelaunch()
     {
         Kit.Fresh();
-        EngineHost.PlayerPrefsFile = System.IO.Path.GetTempFileName();
+        string prefs = System.IO.Path.GetTempFileName();
+        EngineHost.PlayerPrefsFile = prefs;
         Kit.Load("Menu");
         Currency.Instance.AddCoins(100);
         Kit.Tap("Menu_Shop");
@@ -67,6 +68,7 @@ public class ShopTests
         Assert.Equal(bit.Data.Path, match.playerBitImg.sprite.name);
         Assert.Equal(puck.Data.Path, match.puckImg.sprite.name);
         Assert.Equal(left, Coins);
+        System.IO.File.Delete(prefs);
     }
 
     [Fact]

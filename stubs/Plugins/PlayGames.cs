@@ -20,24 +20,30 @@ namespace GooglePlayGames
     /// </summary>
     public class PlayGamesPlatform : ISocialPlatform
     {
-        private static PlayGamesPlatform sInstance;
+        private static PlayGamesPlatform instance;
 
-        public static bool DebugLogEnabled { get; set; }
+        /// <summary>
+        /// The stand-in writes no debug log of its own.
+        /// </summary>
+        public static bool DebugLogEnabled
+        {
+            set { }
+        }
 
-        private readonly PlayGamesLocalUser mLocalUser = new PlayGamesLocalUser();
+        private readonly LocalUser user = new LocalUser();
 
         // The kept score of each leaderboard id.
-        private readonly Dictionary<string, long> mScores = new Dictionary<string, long>();
+        private readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 
         public static PlayGamesPlatform Instance
         {
             get
             {
-                if (sInstance == null)
+                if (instance == null)
                 {
-                    sInstance = new PlayGamesPlatform();
+                    instance = new PlayGamesPlatform();
                 }
-                return sInstance;
+                return instance;
             }
         }
 
@@ -46,9 +52,9 @@ namespace GooglePlayGames
         /// </summary>
         public static void InitializeInstance(PlayGamesClientConfiguration configuration)
         {
-            if (sInstance == null)
+            if (instance == null)
             {
-                sInstance = new PlayGamesPlatform();
+                instance = new PlayGamesPlatform();
             }
         }
 
@@ -59,12 +65,12 @@ namespace GooglePlayGames
 
         public ILocalUser localUser
         {
-            get { return mLocalUser; }
+            get { return user; }
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            mScores[board] = score;
+            scores[board] = score;
             callback(true);
         }
 
@@ -75,22 +81,14 @@ namespace GooglePlayGames
             Enum timeSpan, Action<LeaderboardScoreData> callback)
         {
             long score;
-            PlayGamesScore playerScore;
-            if (mScores.TryGetValue(leaderboardId, out score))
-            {
-                playerScore = new PlayGamesScore(leaderboardId, score, score.ToString());
-            }
-            else
-            {
-                playerScore = new PlayGamesScore(leaderboardId, 0, null);
-            }
-            callback(new LeaderboardScoreData(playerScore));
+            string formatted = scores.TryGetValue(leaderboardId, out score) ? score.ToString() : null;
+            callback(new LeaderboardScoreData(new Score(formatted)));
         }
 
         public void ShowLeaderboardUI(string leaderboardId)
         {
             long score;
-            if (mScores.TryGetValue(leaderboardId, out score))
+            if (scores.TryGetValue(leaderboardId, out score))
             {
                 Debug.Log("Leaderboard " + leaderboardId + ": " + score);
             }
@@ -99,40 +97,29 @@ namespace GooglePlayGames
                 Debug.Log("Leaderboard " + leaderboardId + ": no score");
             }
         }
-    }
 
-    /// <summary>
-    /// The signed-in player. Authenticate always succeeds, as a local player.
-    /// </summary>
-    public class PlayGamesLocalUser : ILocalUser
-    {
-        public bool authenticated { get; private set; }
-
-        public void Authenticate(Action<bool> callback)
+        /// <summary>
+        /// The signed-in player. Authenticate always succeeds, as a local player.
+        /// </summary>
+        private class LocalUser : ILocalUser
         {
-            authenticated = true;
-            callback(true);
-        }
-    }
+            public bool authenticated { get; private set; }
 
-    public class PlayGamesScore : IScore
-    {
-        private readonly string mFormattedValue;
-
-        public PlayGamesScore(string leaderboardId, long value, string formattedValue)
-        {
-            leaderboardID = leaderboardId;
-            this.value = value;
-            mFormattedValue = formattedValue;
+            public void Authenticate(Action<bool> callback)
+            {
+                authenticated = true;
+                callback(true);
+            }
         }
 
-        public string leaderboardID { get; set; }
-
-        public long value { get; set; }
-
-        public string formattedValue
+        private class Score : IScore
         {
-            get { return mFormattedValue; }
+            public Score(string formattedValue)
+            {
+                this.formattedValue = formattedValue;
+            }
+
+            public string formattedValue { get; private set; }
         }
     }
 }

@@ -31,11 +31,6 @@ namespace UnityEngine
             type.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static).Invoke(null, args);
         }
 
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            return (T)type.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static).Invoke(null, args);
-        }
-
         /// <summary>
         /// The type with that full name in the loaded assemblies, else in the assemblies they
         /// reference.
@@ -78,11 +73,6 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args)
         {
             instance = Activator.CreateInstance(AndroidJavaClass.FindType(className), args);
-        }
-
-        public void Call(string methodName, params object[] args)
-        {
-            instance.GetType().GetMethod(methodName).Invoke(instance, args);
         }
 
         public T Call<T>(string methodName, params object[] args)

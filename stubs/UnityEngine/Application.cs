@@ -22,11 +22,9 @@ namespace UnityEngine
             {
                 switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
                 {
-                    case "en": return SystemLanguage.English;
                     case "ru": return SystemLanguage.Russian;
                     case "es": return SystemLanguage.Spanish;
                     case "fr": return SystemLanguage.French;
-                    case "de": return SystemLanguage.German;
                     default: return SystemLanguage.Unknown;
                 }
             }
@@ -59,7 +57,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SystemLanguage { English, French, German, Russian, Spanish, Unknown }
+    public enum SystemLanguage { French, Russian, Spanish, Unknown }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
         public override string name
         {
             get { return go.name; }
-            set { go.name = value; }
         }
 
         public string tag
@@ -69,10 +68,6 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(this, routine);
 
-        public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, routine);
-
-        public void StopAllCoroutines() => EngineHost.StopCoroutines(this, null);
-
         /// <summary>
         /// Calls the named method of this behaviour after time seconds, on a later frame.
         /// </summary>
@@ -81,8 +76,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
 
         public void CancelInvoke() => EngineHost.CancelInvokes(this, null);
-
-        public void CancelInvoke(string methodName) => EngineHost.CancelInvokes(this, methodName);
     }
 
     /// <summary>
@@ -122,14 +115,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Setting it keeps the world position.
-        /// </summary>
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value, true); }
-        }
+        public Transform parent => parentTransform;
 
         internal Transform Root
         {

@@ -19,8 +19,6 @@ namespace UnityEngine
         internal bool keep;
         internal bool dying;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -110,23 +108,6 @@ namespace UnityEngine
                 if (c is T)
                     return (T)(object)c;
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c))
-                    return c;
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in components)
-                if (c is T)
-                    found.Add((T)(object)c);
-            return found.ToArray();
         }
 
         /// <summary>

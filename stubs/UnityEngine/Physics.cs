@@ -195,7 +195,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return gameObject.transform; } }
-        public Collider2D collider { get { return gameObject.GetComponent<Collider2D>(); } }
     }
 
     public static class Physics

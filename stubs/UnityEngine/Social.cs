@@ -9,8 +9,6 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
-        string leaderboardID { get; set; }
-        long value { get; set; }
         string formattedValue { get; }
     }
 

@@ -10,10 +10,5 @@ namespace UnityEngine
         public static float time => (float)EngineHost.time;
 
         public static float deltaTime => EngineHost.deltaTime;
-
-        /// <summary>
-        /// One physics step per frame, so the frame's step.
-        /// </summary>
-        public static float fixedDeltaTime => EngineHost.deltaTime;
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
         private UnityAction calls;
 
         public void AddListener(UnityAction call) { calls += call; }
-        public void RemoveListener(UnityAction call) { calls -= call; }
 
         public void Invoke()
         {
@@ -27,7 +26,6 @@ namespace UnityEngine.Events
         private UnityAction<T0> calls;
 
         public void AddListener(UnityAction<T0> call) { calls += call; }
-        public void RemoveListener(UnityAction<T0> call) { calls -= call; }
 
         public void Invoke(T0 arg0)
         {
@@ -118,27 +116,7 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        public SliderEvent onValueChanged = new SliderEvent();
-        private float current;
-
-        /// <summary>
-        /// A change raises onValueChanged.
-        /// </summary>
-        public float value
-        {
-            get { return current; }
-            set
-            {
-                if (current == value)
-                    return;
-                current = value;
-                onValueChanged.Invoke(current);
-            }
-        }
+        public float value;
     }
 
     /// <summary>

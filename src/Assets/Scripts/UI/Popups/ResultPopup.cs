@@ -80,12 +80,5 @@ namespace Assets.Scripts.UI.Popups
 			Buttons.stop = false;
 			Application.LoadLevel("Menu");
 		}
-
-		public void OnAgainBtnClick()
-		{
-			Pause.pause = false;
-			Buttons.stop = false;
-			Application.LoadLevel("Game");
-		}
 	}
 }
