@@ -202,6 +202,63 @@ public class ChampionshipTests
         Assert.Equal(rivalPoints + 1, Championship.stages["Group"][0][2].Value);
     }
 
+    [Fact]
+    public void SwipesPageThroughTheStages()
+    {
+        Kit.Fresh();
+        Start();
+        for (int i = 0; i < 3; i++)
+            Championship.WinGame();
+        Kit.Load("ChampionshipHome");
+        var home = Home();
+        var pager = home.scroller;
+        float tables = home.groups[0].transform.position.x;
+        Assert.Equal("Group", pager.stageText.text);
+
+        Swipe(-300, true);
+        Assert.Equal("Semifinal", pager.stageText.text);
+        Assert.Equal(tables, home.groups[2].transform.position.x);
+        Assert.Same(pager.currentDot, pager.dots[1].GetComponent<SpriteRenderer>().sprite);
+        Assert.Same(pager.dot, pager.dots[0].GetComponent<SpriteRenderer>().sprite);
+        Assert.False(pager.dots[2].activeSelf);
+        Swipe(-300, false);
+        Assert.Equal(1, pager.current);
+        Assert.Equal(tables, home.groups[2].transform.position.x);
+
+        Swipe(50, false);
+        Assert.Equal("Semifinal", pager.stageText.text);
+        Swipe(300, false);
+        Assert.Equal("Group", pager.stageText.text);
+        Assert.Equal(tables, home.groups[0].transform.position.x);
+        Assert.Same(pager.currentDot, pager.dots[0].GetComponent<SpriteRenderer>().sprite);
+        Play();
+    }
+
+    /// <summary>
+    /// Presses at the screen's upper part, away from the buttons, and lifts dx pixels to the side,
+    /// by a touch or by the mouse.
+    /// </summary>
+    static void Swipe(float dx, bool touch)
+    {
+        var from = new Vector2(540, 1500);
+        var to = new Vector2(540 + dx, 1500);
+        if (touch)
+        {
+            EngineHost.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+            EngineHost.Frame();
+            EngineHost.SetTouches(new Touch { position = to, phase = TouchPhase.Ended });
+            EngineHost.Frame();
+            EngineHost.SetTouches();
+        }
+        else
+        {
+            EngineHost.SetMouse(from, true);
+            EngineHost.Frame();
+            EngineHost.SetMouse(to, false);
+            EngineHost.Frame();
+        }
+    }
+
     static void Start()
     {
         PlayerPrefs.SetString("nameOfPlayer", "User");

@@ -172,7 +172,8 @@ static class Kit
     }
 
     /// <summary>
-    /// The run's table: two group blocks of four rows and the play button.
+    /// The run's table: two group blocks of four rows, the play button, and the stage pager with its
+    /// dots and stage text beside the blocks.
     /// </summary>
     public static void ChampionshipHome()
     {
@@ -189,7 +190,13 @@ static class Kit
                     Child<TextMesh>(block);
                 c.groups.Add(block);
             }
-            c.scroller = Child<ScrollRectCS>(c.gameObject);
+            c.scroller = Make<ScrollRectCS>("scroller", s =>
+            {
+                s.dot = new Sprite();
+                s.currentDot = new Sprite();
+                for (int i = 0; i < 5; i++)
+                    s.dots.Add(Child<SpriteRenderer>(s.gameObject).gameObject);
+            });
         });
     }
 
