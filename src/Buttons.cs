@@ -237,7 +237,6 @@ public class Buttons : MonoBehaviour
                 if(Settings.pauseInGameCount == 3)
                 {
                     AdSDK.ShowFullscreen();
-                    AdSDK.ShowFullscreen();
                     Settings.pauseInGameCount = 0;
                 }
                 break;

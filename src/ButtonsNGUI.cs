@@ -16,7 +16,6 @@ public class ButtonsNGUI : MonoBehaviour
         if (Settings.pauseInGameCount == 3)
         {
             AdSDK.ShowFullscreen();
-            AdSDK.ShowFullscreen();
             Settings.pauseInGameCount = 0;
         }
     }

@@ -51,6 +51,7 @@ public class Championship : MonoBehaviour
     /// </summary>
     public static Dictionary<string, List<List<KeyValuePair<string, int>>>> stages = new Dictionary<string, List<List<KeyValuePair<string, int>>>>();
     public static States currentState;
+    private static System.Random rnd = new System.Random();
     
     void Start()
     {
@@ -244,7 +245,6 @@ public class Championship : MonoBehaviour
     /// </summary>
     private static int getWinnerOfPair()
     {
-        System.Random rnd = new System.Random();
         int winner = rnd.Next(2);
         switch(currentOpponent)
         {

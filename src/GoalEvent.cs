@@ -76,6 +76,7 @@ public class GoalEvent : MonoBehaviour
                     puck.ResetPos(new Vector2(0, 0), false);
                     Debug.Log("Bot win");
                     Debug.Log("Buttons " + Buttons.stop);
+                    Pause.pause = true;
                 }
                 // Counts each finished match, in every mode.
                 RateUsCaller.count++;

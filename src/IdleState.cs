@@ -98,8 +98,8 @@ public class IdleState : BaseState
 
         // The patrol starts at whichever bound is nearer on x.
         if (Vector2.Distance(BotFSM.bot.position, leftPosition) < Vector2.Distance(BotFSM.bot.position, rightPosition))
-            BotFSM.bot.position = new Vector2(-ReturnIdleState.xBound, _localPosition.y);
+            BotFSM.bot.position = _localPosition = new Vector2(-ReturnIdleState.xBound, _localPosition.y);
         else
-            BotFSM.bot.position = new Vector2(ReturnIdleState.xBound, _localPosition.y);
+            BotFSM.bot.position = _localPosition = new Vector2(ReturnIdleState.xBound, _localPosition.y);
     }
 }

@@ -77,8 +77,8 @@ public class Puck : MonoBehaviour
 		}
     IEnumerator LatencyRaycat(float waitTime)
     {
-        Raycasting();
         yield return new WaitForSeconds(waitTime);
+        Raycasting();
     }
     IEnumerator Latency(float waitTime)
     {
@@ -192,6 +192,8 @@ public class Puck : MonoBehaviour
             BotFSM.CurrentState.ToGoalkeeperState(point.point);
 			return true;
         }
+        StopCoroutine(coroutine);
+        coroutine = LatencyRaycat(1f);
         StartCoroutine(coroutine);
 		return false;
     }

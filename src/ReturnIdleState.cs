@@ -47,10 +47,9 @@ public class ReturnIdleState : BaseState
 
     public override void Move()
     {
-        // This compares distances from the origin, not positions. Any point whose radius is within
-        // 0.5 of the target's counts as arrived.
+        // Within 0.5 of the target point counts as arrived.
         if (
-            Mathf.Abs(new Vector2(BotFSM.bot.rigidbody2D.transform.localPosition.x, BotFSM.bot.rigidbody2D.transform.localPosition.y).magnitude - BotFSM.bot.position.magnitude) < 0.5f
+            (new Vector2(BotFSM.bot.rigidbody2D.transform.localPosition.x, BotFSM.bot.rigidbody2D.transform.localPosition.y) - BotFSM.bot.position).magnitude < 0.5f
             && changeState) {changeState = false;ToIdleState();}
         base.Move();
     }

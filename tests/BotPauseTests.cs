@@ -125,6 +125,7 @@ public class BotPauseTests
         Match();
         var ngui = Kit.Make<ButtonsNGUI>("ngui");
         int Shown() => EngineHost.Log.Count(l => l.Contains("interstitial shown"));
+        int Asked() => EngineHost.Log.Count(l => l == "SDKProxyNew.ShowIntersisialAd");
         for (int i = 1; i <= 6; i++)
         {
             if (i == 3)
@@ -134,6 +135,7 @@ public class BotPauseTests
             Assert.True(Pause.pause);
             Kit.Opened<PausePopup>().OnResumeBtnClick();
             Assert.Equal(i / 3, Shown());
+            Assert.Equal(i / 3, Asked()); // one request on each third pause
             if (i == 3)
                 EngineHost.RunFor(30); // AdSDK preloads the next interstitial
         }

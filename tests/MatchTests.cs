@@ -77,6 +77,12 @@ public class MatchTests
         EngineHost.Frames(2);
         Near(new Vector2(0, -0.5f), Kit.botClub.transform.position);
         Near(new Vector2(-1, 4), Kit.topClub.transform.position);
+
+        // The bottom player's last goal stops play as any other match end does.
+        Settings.maxScore = 1;
+        Goal(Kit.topGoal);
+        Assert.Equal(PopupType.TwoPlayersWin, Kit.Opened<ResultPopup>().type);
+        Assert.True(Pause.pause);
     }
 
     [Fact]

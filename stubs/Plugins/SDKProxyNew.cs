@@ -25,6 +25,7 @@ namespace com.brivelin.airhockey
 
         public static void ShowIntersisialAd(AndroidJavaObject activity)
         {
+            Debug.Log("SDKProxyNew.ShowIntersisialAd");
             if (interstitialState == 3)
             {
                 interstitialState = 0;
