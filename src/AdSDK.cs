@@ -39,12 +39,12 @@ public class AdSDK : MonoBehaviour{
     {
         get
         {
-            int intersisialState= new AndroidJavaClass(packagePath + ".SDKProxyNew").GetStatic<int>("interstitialState");
-            if (intersisialState == 1)
+            int interstitialState = new AndroidJavaClass(packagePath + ".SDKProxyNew").GetStatic<int>("interstitialState");
+            if (interstitialState == 1)
                 return State.Loading;
-            if(intersisialState == 2)
+            if(interstitialState == 2)
                 return State.LoadingFailed;
-            if (intersisialState == 3)
+            if (interstitialState == 3)
                 return State.Ready;
             return State.Idle;
         }
@@ -125,12 +125,12 @@ public class AdSDK : MonoBehaviour{
     {
         get
         {
-            int videoECPM = new AndroidJavaClass(packagePath + ".SDKProxyNew").GetStatic<int>(("videoState"));
-            if (videoECPM==1)
+            int videoState = new AndroidJavaClass(packagePath + ".SDKProxyNew").GetStatic<int>("videoState");
+            if (videoState==1)
                 return State.Loading;
-            if (videoECPM==2)
+            if (videoState==2)
                 return State.LoadingFailed;
-            if (videoECPM==3)
+            if (videoState==3)
                 return State.Ready;
             return State.Idle;
         }
