@@ -6,21 +6,21 @@ public class PauseObjects : MonoBehaviour
 	private Vector2 newPos;
     private Rigidbody2D body;
 	private SpriteRenderer sRend;
-	private bool flag;
+	private bool paused;
 	private float t;
 
 	void Start ()
 	{
 		body = GetComponent<Rigidbody2D>();
-		flag = false;
+		paused = false;
 		sRend = GetComponent<SpriteRenderer>();
 	}
 	public void DoPause()
 	{
 		// A repeated pause is ignored, so the saved velocity is never overwritten with zero.
-		if (flag)
+		if (paused)
 			return;
-		flag = true;
+		paused = true;
 		velocity = body.velocity;
 		body.velocity = Vector3.zero;
 		body.isKinematic = true;
@@ -28,7 +28,7 @@ public class PauseObjects : MonoBehaviour
 
 	public void DoContinue()
 	{
-		flag = false;
+		paused = false;
 		// Unity's null check is true for a destroyed object still listed in Pause.objects.
 		if (this == null)
 			return;
@@ -36,14 +36,14 @@ public class PauseObjects : MonoBehaviour
 		body.velocity = velocity;
 	}
 	/// <summary>
-	/// When the flag is true, the move is delayed; otherwise the object jumps there at once and its
-	/// cover script is synced.
+	/// When delayed is true, the move waits; otherwise the object jumps there at once and its cover
+	/// script is synced.
 	/// </summary>
-	public void ResetPos(Vector2 newPos, bool sPeremes4eniem)
+	public void ResetPos(Vector2 newPos, bool delayed)
 	{
 		this.newPos = newPos;
 		t = 0;
-		if (sPeremes4eniem)
+		if (delayed)
 		{
 			Peremeschai();
 		}
@@ -54,13 +54,13 @@ public class PauseObjects : MonoBehaviour
 			transform.position = newPos;
             rigidbody2D.velocity = Vector2.zero;
 			
-			CoverMouse c = GetComponent<CoverMouse>();
-			if (c)
-				c.SetPosition(newPos);
+			CoverMouse cover = GetComponent<CoverMouse>();
+			if (cover)
+				cover.SetPosition(newPos);
 			
-			Bot c1 = GetComponent<Bot>();
-			if (c1)
-				c1.SetPosition(newPos);
+			Bot bot = GetComponent<Bot>();
+			if (bot)
+				bot.SetPosition(newPos);
 		}
 	}
 	/// <summary>
@@ -81,13 +81,13 @@ public class PauseObjects : MonoBehaviour
 			}
 			else
 			{
-				CoverMouse c = GetComponent<CoverMouse>();
-				if (c)
-					c.SetPosition(newPos);
+				CoverMouse cover = GetComponent<CoverMouse>();
+				if (cover)
+					cover.SetPosition(newPos);
 				
-				Bot c1 = GetComponent<Bot>();
-				if (c1)
-					c1.SetPosition(newPos);
+				Bot bot = GetComponent<Bot>();
+				if (bot)
+					bot.SetPosition(newPos);
 			}
 		}
 		else
