@@ -84,9 +84,9 @@ public class Buttons : MonoBehaviour
                 if (trChild)
                 {
                     trChild.localScale = new Vector3(scaleText * DOWN_SIZE, scaleText * DOWN_SIZE, 1);
-                    TextMesh rend_ch_ = trChild.GetComponent<TextMesh>();
-                    Color color_ = rend_ch_.color;
-                    rend_ch_.color = new Color(color_.r, color_.g, color_.b, 0.8f);
+                    TextMesh textMesh = trChild.GetComponent<TextMesh>();
+                    Color textColor = textMesh.color;
+                    textMesh.color = new Color(textColor.r, textColor.g, textColor.b, 0.8f);
                 }
                 break;
         }
@@ -276,9 +276,9 @@ public class Buttons : MonoBehaviour
                 if (trChild)
                 {
                     trChild.localScale = new Vector3(scaleText, scaleText, 1);
-                    TextMesh rend_ch_ = trChild.GetComponent<TextMesh>();
-                    Color color_ = rend_ch_.color;
-                    rend_ch_.color = new Color(color_.r, color_.g, color_.b, 1f);
+                    TextMesh textMesh = trChild.GetComponent<TextMesh>();
+                    Color textColor = textMesh.color;
+                    textMesh.color = new Color(textColor.r, textColor.g, textColor.b, 1f);
                 }
                 break;
         }

@@ -36,7 +36,7 @@ public class Puck : MonoBehaviour
 	void Start () 
     {
         circle = GetComponent<CircleCollider2D>();
-        coroutine = LatencyRaycat(1f);
+        coroutine = LatencyRaycast(1f);
         StartCoroutine(coroutine);
         StartCoroutine(HitsPerTime(0.5f));
 	}
@@ -75,7 +75,7 @@ public class Puck : MonoBehaviour
 			float b = vec2.y - vec1.y < 0 ? -1 : 1;
 			return Vector3.Angle(Vector2.right, v) * b;
 		}
-    IEnumerator LatencyRaycat(float waitTime)
+    IEnumerator LatencyRaycast(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         Raycasting();
@@ -193,7 +193,7 @@ public class Puck : MonoBehaviour
 			return true;
         }
         StopCoroutine(coroutine);
-        coroutine = LatencyRaycat(1f);
+        coroutine = LatencyRaycast(1f);
         StartCoroutine(coroutine);
 		return false;
     }

@@ -64,9 +64,9 @@ namespace Assets.Scripts.Popups
 		    }
 		}
 
-	    private BaseBgVisualizer InstantiatePrefab(LocationsInfo bg, BaseBgVisualizer bgPrafab, int index)
+	    private BaseBgVisualizer InstantiatePrefab(LocationsInfo bg, BaseBgVisualizer bgPrefab, int index)
 	    {
-	        GameObject bgsObj = Instantiate(bgPrafab.gameObject) as GameObject;
+	        GameObject bgsObj = Instantiate(bgPrefab.gameObject) as GameObject;
 	        var bgsviz = bgsObj.GetComponent<BaseBgVisualizer>();
 	        bgsviz.Init(bg);
 	        var bgRect = bgsObj.GetComponent<RectTransform>();

@@ -38,9 +38,9 @@ namespace Assets.Scripts.Popups
 			base.OnShow();
 		} 
 
-		private BaseBitVisualizer InstantiatePrefab(BitsInfo bit, BaseBitVisualizer bitPrafab, int index)
+		private BaseBitVisualizer InstantiatePrefab(BitsInfo bit, BaseBitVisualizer bitPrefab, int index)
 		{
-			GameObject bitsObj = Instantiate(bitPrafab.gameObject) as GameObject;
+			GameObject bitsObj = Instantiate(bitPrefab.gameObject) as GameObject;
 			var bitsviz = bitsObj.GetComponent<BaseBitVisualizer>();
 			bitsviz.Init(bit);
 			var bitRect = bitsObj.GetComponent<RectTransform>();

@@ -48,9 +48,9 @@ namespace Assets.Scripts.Shop
             }
         }
 
-        private BasePuckVisualizer InstantiatePrefab(PuckInfo puck, BasePuckVisualizer puckPrafab, int index)
+        private BasePuckVisualizer InstantiatePrefab(PuckInfo puck, BasePuckVisualizer puckPrefab, int index)
         {
-            GameObject pf = (GameObject)Instantiate(puckPrafab.gameObject);
+            GameObject pf = (GameObject)Instantiate(puckPrefab.gameObject);
             var vpf = pf.GetComponent<BasePuckVisualizer>();
             vpf.Init(puck);
             RectTransform rect = pf.GetComponent<RectTransform>();
