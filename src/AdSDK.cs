@@ -194,7 +194,7 @@ public class AdSDK : MonoBehaviour{
 	{
 		// A copy created by a later scene load destroys itself, so the first instance survives
 		// across scenes.
-		if ((bool)instance)
+		if (instance)
 		{
 			Destroy(base.gameObject);
 		}

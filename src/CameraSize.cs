@@ -15,10 +15,10 @@ public class CameraSize : MonoBehaviour
 
     void Awake()
     {
-        float scale = (float)Screen.height / (float)Screen.width;
+        float scale = (float)Screen.height / Screen.width;
         // Ratio of the screen aspect to the design aspect, e.g. with 2:3 a 1080x1920 screen gives
         // 2/3*1.778 ≈ 1.185.
-        resize = (float)standartWidth / (float)standartHeight * scale;
+        resize = (float)standartWidth / standartHeight * scale;
         float reBackground = monoBackground ? 1 : resize;
 
         // For landscape designs the two factors swap here and swap back after scaling, so each
@@ -32,7 +32,7 @@ public class CameraSize : MonoBehaviour
 
         // Screens taller than the design stretch the background and grow the camera size;
         // otherwise the background shrinks and the camera keeps its size.
-        if (scale > (float)standartHeight / (float)standartWidth)
+        if (scale > (float)standartHeight / standartWidth)
         {
             background.transform.localScale = new Vector3(background.transform.localScale.x * reBackground, background.transform.localScale.y * resize, background.transform.localScale.z);
         }

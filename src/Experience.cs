@@ -28,7 +28,7 @@ public class Experience : MonoBehaviour
 			xpText.text = currentExperience + "/" + experienceToNextlevel;
 			if (xpImage != null)
 			{				
-				xpImage.fillAmount = (float)currentExperience / (float)experienceToNextlevel;
+				xpImage.fillAmount = (float)currentExperience / experienceToNextlevel;
 				Debug.Log( currentExperience / experienceToNextlevel);
 			}
 		}

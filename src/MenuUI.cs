@@ -10,9 +10,9 @@ public class MenuUI : BackClickHandler
 
     private void Start()
     {
-        // The float casts keep the ratio from truncating to zero; 30 of 120 experience fills a
+        // The float cast keeps the ratio from truncating to zero; 30 of 120 experience fills a
         // quarter of the bar (0.25).
-        experienceBar.fillAmount = ((float)Experience.currentExperience / (float)Experience.experienceToNextlevel);
+        experienceBar.fillAmount = (float)Experience.currentExperience / Experience.experienceToNextlevel;
         experienceText.text = Experience.currentExperience + "/" + Experience.experienceToNextlevel;
         // Unity returns an empty string when no name has been saved yet.
         usernameText.text = PlayerPrefs.GetString("nameOfPlayer");
