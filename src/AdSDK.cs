@@ -87,8 +87,7 @@ public class AdSDK : MonoBehaviour{
 
     public AndroidJavaObject getCurrentActivity()
     {
-        AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        return currentActivity;
+        return new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
     }
 
     private AndroidJavaObject GetParams()

@@ -72,7 +72,7 @@ public class Championship : MonoBehaviour
         scroller.steps.Add(Stages.Group.ToString());
         foreach (string key in keys)
         {
-            List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+            List<List<KeyValuePair<string, int>>> list;
             stages.TryGetValue(key, out list);
             for (int j = 0; j < list.Count; j++)
             {
@@ -182,7 +182,7 @@ public class Championship : MonoBehaviour
     /// </summary>
     public static void saveCurrentSituation()
     {
-        List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+        List<List<KeyValuePair<string, int>>> list;
         stages.TryGetValue(currentStage.ToString(), out list);
         PlayerPrefs.SetString("Stage", currentStage.ToString());
         PlayerPrefs.SetString("CurrentDifficult", currentDifficult.Name);
@@ -265,7 +265,7 @@ public class Championship : MonoBehaviour
     /// </summary>
     public static void WinGame()
     {
-        List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+        List<List<KeyValuePair<string, int>>> list;
         stages.TryGetValue(currentStage.ToString(), out list);
         int numberOfGames = PlayerPrefs.GetInt("numberOfGames", 0);
         int numberOfWins = PlayerPrefs.GetInt("numberOfWins", 0);
@@ -319,7 +319,7 @@ public class Championship : MonoBehaviour
 
     public static void LoseGame()
     {
-        List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+        List<List<KeyValuePair<string, int>>> list;
         stages.TryGetValue(currentStage.ToString(), out list);
         int numberOfGames = PlayerPrefs.GetInt("numberOfGames",0);
         PlayerPrefs.SetInt("numberOfGames",numberOfGames+1);
@@ -434,7 +434,7 @@ public class Championship : MonoBehaviour
     /// </summary>
     public static void nextStage()
     {
-        List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+        List<List<KeyValuePair<string, int>>> list;
         List<List<KeyValuePair<string, int>>> nextList = new List<List<KeyValuePair<string, int>>>();
         stages.TryGetValue(currentStage.ToString(), out list);
         for (int i = 0; i < list.Count; i += 2)
@@ -471,7 +471,7 @@ public class Championship : MonoBehaviour
     public static void randomizeResults()
     {
         System.Random rnd = new System.Random();
-        List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+        List<List<KeyValuePair<string, int>>> list;
         stages.TryGetValue(currentStage.ToString(), out list);
         // The first group gets one point for a random rival of the player. Each other group gets
         // one point for index 0 or currentOpponent and one more from getWinnerOfPair, mirroring
@@ -520,7 +520,7 @@ public class Championship : MonoBehaviour
 
     public static string getCurrentOpponentName()
     {
-        List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+        List<List<KeyValuePair<string, int>>> list;
         stages.TryGetValue(currentStage.ToString(), out list);
         foreach (List<KeyValuePair<string, int>> pair in list)
         {
@@ -544,7 +544,7 @@ public class Championship : MonoBehaviour
         foreach (string key in keys)
         {
             str += key + "\n";
-            List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+            List<List<KeyValuePair<string, int>>> list;
             stages.TryGetValue(key, out list);
             foreach (List<KeyValuePair<string, int>> pair in list)
             {
@@ -561,7 +561,7 @@ public class Championship : MonoBehaviour
      
     public static bool CheckUsername()
     {
-        List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
+        List<List<KeyValuePair<string, int>>> list;
         stages.TryGetValue(currentStage.ToString(), out list);
         foreach (List<KeyValuePair<string, int>> pair in list)
         {

@@ -20,8 +20,7 @@ namespace Assets.Scripts
 
         IEnumerator JSONLoadingCoroutine()
         {
-            var url = "http://brivelin.example/app_offers.json";
-            var www = new WWW(url);
+            var www = new WWW("http://brivelin.example/app_offers.json");
             yield return www;
 
             if (!string.IsNullOrEmpty(www.error))
@@ -29,8 +28,7 @@ namespace Assets.Scripts
                 Debug.LogError(www.error);
                 yield break;
             }
-            var json_text = www.text;
-            LoadJson(json_text);
+            LoadJson(www.text);
         }
 
         /// <summary>
@@ -57,7 +55,6 @@ namespace Assets.Scripts
         void LoadJson(string json_text)
         {
             var result = new JSONObject(json_text);
-            string str = result.ToString();
 
             var listForRandom = new List<AppInfo>();
 
