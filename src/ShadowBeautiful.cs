@@ -15,9 +15,9 @@ public class ShadowBeautiful : MonoBehaviour {
 		Color color = sRenderer.color;
 		// A step past either limit only flips direction, and alpha holds still that frame.
 		if (color.a + speed * Time.deltaTime > 1f) {
-			speed = -1f;
+			speed = -SPEED;
 		} else if(color.a + speed * Time.deltaTime < 0.3f) {
-			speed = 1f;
+			speed = SPEED;
 		} else {
 			color.a += speed * Time.deltaTime;
 		}
