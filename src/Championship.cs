@@ -146,7 +146,6 @@ public class Championship : MonoBehaviour
     {
         currentDifficult = difficult;
         ArrayList players = new ArrayList(Constants.players);
-        System.Random rnd = new System.Random();
         List<List<KeyValuePair<string, int>>> list = new List<List<KeyValuePair<string, int>>>();
         List<KeyValuePair<string, int>> sublist = new List<KeyValuePair<string, int>>(GROUP_SIZE);
 
@@ -470,7 +469,6 @@ public class Championship : MonoBehaviour
 
     public static void randomizeResults()
     {
-        System.Random rnd = new System.Random();
         List<List<KeyValuePair<string, int>>> list;
         stages.TryGetValue(currentStage.ToString(), out list);
         // The first group gets one point for a random rival of the player. Each other group gets
